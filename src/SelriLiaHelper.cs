@@ -1,0 +1,377 @@
+using IKVM.Attributes;
+
+using java.io;
+using ikvm.@internal;
+using java.lang;
+using java.net;
+using java.util;
+
+using org.w3c.dom;
+
+public class SelriLiaHelper : Object
+{
+	/// <summary>
+	/// Created once by GetEmptyPairList and handed to every caller; it is mutable, so anything a
+	/// caller adds is seen by all later callers.
+	/// </summary>
+	[Signature("Ljava/util/List<LPair;>;")] private static global::java.util.List emptyList;
+
+	/// <summary>
+	/// Bit flags for ExcludeDependency, combined with OR in depModeflag.
+	/// </summary>
+	private const int EXCLUDE_GRAPHICS_DEPENDENCIES = 1;
+
+	private const int EXCLUDE_TEXT_INSET_DEPENDENCIES = 2;
+
+	private const int EXCLUDE_OLE_DEPENDENCIES = 4;
+
+	private const int EXCLUDE_XREF_DEPENDENCIES = 8;
+
+	/// <summary>
+	/// Overrides every other exclude bit.
+	/// </summary>
+	private const int EXCLUDE_NONE = 16;
+
+	private const int EXCLUDE_CONREF_DEPENDENCIES = 32;
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[global::IKVM.Attributes.LineNumberTable(new byte[]
+	{
+		159,
+		112,
+		162,
+		114,
+		104,
+		103,
+		100,
+		99
+	})]
+	[global::IKVM.Attributes.Throws("java.io.IOException")]
+	public static bool FileTypeIsXml(File inputFile)
+	{
+		BufferedInputStream bufferedInputStream = new BufferedInputStream(new FileInputStream(inputFile));
+		// Content type is guessed from the leading bytes, not the file name; a null result means
+		// it could not be recognised.
+		string str = URLConnection.guessContentTypeFromStream(bufferedInputStream);
+		// The stream is not closed if the guess throws.
+		bufferedInputStream.close();
+		if (str == null)
+		{
+			return false;
+		}
+		else
+		{
+			return global::java.lang.String.instancehelper_equals(str, "application/xml");
+		}
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[global::IKVM.Attributes.LineNumberTable(new byte[]
+	{
+		159,
+		109,
+		66,
+		104,
+		132,
+		104,
+		141
+	})]
+	[global::IKVM.Attributes.Throws("java.io.IOException")]
+	public static bool FileTypeIsSvg(File inputFile)
+	{
+		string _str = inputFile.getCanonicalPath();
+		if (_str != null)
+		{
+			// Compared by canonical path in lower case, so ".SVG" matches and symlinks are judged
+			// by their target.
+			string String = global::java.lang.String.instancehelper_toLowerCase(_str);
+			return global::java.lang.String.instancehelper_endsWith(String, ".svg");
+		}
+		else
+		{
+			return false;
+		}
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		104,
+		130,
+		109,
+		102,
+		104
+	})]
+	public static string GetNodeNameAfterSlicing(string nodeValue)
+	{
+		// Keeps the segment just before the last '#'. Example: "a.dita#topic#el" gives "topic" and
+		// "a.dita#t1" gives "a.dita"; with no '#' the value is returned unchanged.
+		string[] strs = global::java.lang.String.instancehelper_split(nodeValue, "#");
+		if ((strs.Length) > 1)
+		{
+			return strs[(strs.Length) - 2];
+		}
+
+		return nodeValue;
+	}
+
+	[LineNumberTable(new byte[]
+	{
+		159,
+		101,
+		162,
+		131,
+		106,
+		163,
+		138,
+		131,
+		139,
+		131,
+		103,
+		163
+	})]
+	public static bool ExcludeDependency(int depModeflag, int elemtype)
+	{
+		// Element type 2 is excluded by the graphics bit, 4 by the xref bit and 1 by the conref
+		// bit. EXCLUDE_NONE is checked last so it wins, and the text inset and OLE bits have no
+		// effect here. Example: flags 1|16 with type 2 give false.
+		int flag = 0;
+		if (((depModeflag & EXCLUDE_GRAPHICS_DEPENDENCIES) != 0) && (elemtype == 2))
+		{
+			flag = 1;
+		}
+
+		if (((depModeflag & EXCLUDE_XREF_DEPENDENCIES) != 0) && (elemtype == 4))
+		{
+			flag = 1;
+		}
+
+		if (((depModeflag & EXCLUDE_CONREF_DEPENDENCIES) != 0) && (elemtype == 1))
+		{
+			flag = 1;
+		}
+
+		if ((depModeflag & EXCLUDE_NONE) != 0)
+		{
+			flag = 0;
+		}
+
+		return flag != 0;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		124,
+		130,
+		114,
+		131,
+		105,
+		105,
+		114,
+		131,
+		168,
+		159,
+		20,
+		99,
+		136
+	})]
+	public static File GetResolvedFilePath(File inputFile, string attributeVal)
+	{
+		try
+		{
+			// getParent is null for a bare file name, and the File constructor then throws; the
+			// catch logs it and returns null.
+			string str = inputFile.getParent();
+			File parentDir = new File(str);
+			File resolvedFile = null;
+			if (!isAbsoluteFilePath(attributeVal))
+			{
+				File relativeFile = new File(parentDir, attributeVal);
+				// Relative references are resolved against the referencing file's folder and
+				// canonicalised, so "../a.xml" becomes a path without dots.
+				resolvedFile = new File(relativeFile.getCanonicalPath());
+			}
+			else
+			{
+				resolvedFile = new File(attributeVal);
+			}
+
+			// The host decodes the final path, for example escaped characters in the reference.
+			File filePath = new File(FilePathDecode(resolvedFile.getAbsolutePath()));
+			return filePath;
+		}
+		catch (Exception ex)
+		{
+			Exception e = ex;
+			RALVOVOLogger.WriteStackToLog(e);
+		}
+
+		return null;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[Signature("(Ljava/util/Map<Ljava/io/File;Ljava/lang/Boolean;>;Ljava/io/File;)Z")]
+	[LineNumberTable(68)]
+	public static bool IsAttrNodePresentInMap(Map dependentsMap, File attrValue)
+	{
+		// Tests only for a non-null value, so a key that is mapped to null counts as absent.
+		if (!dependentsMap.isEmpty() && dependentsMap.@get(attrValue) != null) return true;
+		return false;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		107,
+		130,
+		126,
+		99
+	})]
+	public static bool isValidUrl(string location)
+	{
+		if (global::java.lang.String.instancehelper_isEmpty(location) || isWebUrl(location) ||
+		    global::java.lang.String.instancehelper_startsWith(location, "dctm://"))
+		{
+			return false;
+		}
+
+		return true;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		129,
+		66,
+		104,
+		104,
+		105,
+		137,
+		107,
+		158,
+		131,
+		136
+	})]
+	public static RALVOVODependencyNode CreateDepNode(File attrValue, string attrNode, Node node,
+		string attribute)
+	{
+		try
+		{
+			string canonicalPath = attrValue.getCanonicalPath();
+			// Throws ClassCastException, which is not caught here, if the node is not an Element.
+			Element element = (Element) node;
+			int ditaElemType = RALVOVODitaElemTypeGetter.GetDitaElementType(attribute, element);
+			int fileType = RALVOVODitaElemTypeGetter.GetFileType(attrValue, element);
+			RALVOVODependencyNode ralvovoDependencyNode = new RALVOVODependencyNode(canonicalPath, ditaElemType, fileType);
+			return ralvovoDependencyNode;
+		}
+		catch (IOException ex)
+		{
+			IOException e = ex;
+			RALVOVOLogger.WriteStackToLog(e);
+		}
+
+		return null;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		114,
+		66,
+		104
+	})]
+	private static bool isAbsoluteFilePath(string attributeVal)
+	{
+		File file = new File(attributeVal);
+		bool flag = file.isAbsolute();
+		if (flag || isWebUrl(attributeVal) || FileUriScheme(attributeVal))
+			return true;
+		else
+			return false;
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		116,
+		162,
+		109
+	})]
+	public static string FilePathDecode(string filePath)
+	{
+		return RALVOVOJavaLayer.GetInstance().FMDecodeString(filePath);
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		105,
+		66,
+		109
+	})]
+	public static bool isWebUrl(string location)
+	{
+		string String = global::java.lang.String.instancehelper_trim(location);
+		string String1 = global::java.lang.String.instancehelper_toLowerCase(String);
+		if (!global::java.lang.String.instancehelper_startsWith(String1, "http://") &&
+		    !global::java.lang.String.instancehelper_startsWith(String1, "https://"))
+		{
+			return false;
+		}
+		else
+		{
+			return true;
+		}
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		113,
+		98,
+		109
+	})]
+	public static bool FileUriScheme(string attrNode)
+	{
+		string String = global::java.lang.String.instancehelper_trim(attrNode);
+		string String1 = global::java.lang.String.instancehelper_toLowerCase(String);
+
+		return global::java.lang.String.instancehelper_startsWith(String1, "file:///");
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[LineNumberTable(41)]
+	public SelriLiaHelper()
+	{
+	}
+
+	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	[Signature("()Ljava/util/List<LPair;>;")]
+	[LineNumberTable(new byte[]
+	{
+		159,
+		102,
+		98,
+		104,
+		107
+	})]
+	public static global::java.util.List GetEmptyPairList()
+	{
+		if (emptyList == null)
+		{
+			emptyList = new LinkedList();
+		}
+
+		return emptyList;
+	}
+}
