@@ -1,7 +1,5 @@
 using IKVM.Attributes;
-using IKVM.Runtime;
 using java.lang;
-using java.text;
 using java.util;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using IKVM.Attributes;
 
 using java.io;
-using ikvm.@internal;
 using java.lang;
 
 using javax.xml.parsers;

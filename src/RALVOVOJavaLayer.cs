@@ -1,5 +1,4 @@
 using IKVM.Attributes;
-using IKVM.Runtime;
 using System;
 using java.util;
 
@@ -9,7 +8,7 @@ using java.util;
 /// </summary>
 public class RALVOVOJavaLayer : System.Object
 {
-    private IFMXPEJavaHandler m_fmRALVOVOJavaHandler;
+    private IEntityResolver m_fmRALVOVOJavaHandler;
 
     private static RALVOVOJavaLayer m_ralvovoJavaLayer;
 
@@ -32,12 +31,12 @@ public class RALVOVOJavaLayer : System.Object
     /// <summary>
     /// Returns the same handler that SetFMXPEJavaHandler stored.
     /// </summary>
-    public virtual IFMXPEJavaHandler GetFMXSLTJavaHandler()
+    public virtual IEntityResolver GetFMXSLTJavaHandler()
     {
         return this.m_fmRALVOVOJavaHandler;
     }
 
-    public virtual void SetFMXPEJavaHandler(IFMXPEJavaHandler fmRALVOVOJavaHandler)
+    public virtual void SetFMXPEJavaHandler(IEntityResolver fmRALVOVOJavaHandler)
     {
         this.m_fmRALVOVOJavaHandler = fmRALVOVOJavaHandler;
 

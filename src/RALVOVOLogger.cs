@@ -1,10 +1,8 @@
 using System;
 using IKVM.Attributes;
-using IKVM.Runtime;
 
 using java.lang;
 using java.io;
-using java.text;
 using java.util;
 
 /// <summary>

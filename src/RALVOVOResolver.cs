@@ -3,7 +3,6 @@ using System;
 using IKVM.Attributes;
 
 using java.io;
-using ikvm.@internal;
 using java.lang;
 
 using org.xml.sax;

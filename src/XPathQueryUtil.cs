@@ -1,6 +1,5 @@
 using IKVM.Attributes;
 
-using ikvm.@internal;
 using java.lang;
 
 using javax.xml.xpath;
