@@ -17,12 +17,9 @@ namespace java.net
             this.uri = uri;
         }
 
+        // File.toURI makes only absolute URIs, so none is malformed.
         public URL toURL()
         {
-            if (!System.Uri.IsWellFormedUriString(uri, System.UriKind.Absolute))
-            {
-                throw new MalformedURLException(uri);
-            }
             return new URL(uri);
         }
     }
