@@ -483,7 +483,8 @@ public class RALVOVODitaElemTypeGetter
     }
 
     /// <summary>
-    /// Returns the index of the first match of findStr at or after from, or -1 if there is none.
+    /// Returns the index of the first match of findStr at or after from that ends searchStr or is
+    /// followed by a space, or -1 if there is none.
     /// Callers only test the result against -1.
     /// </summary>
     public static int FindPosInWholeStr(String searchStr, String findStr, int from)
@@ -506,6 +507,8 @@ public class RALVOVODitaElemTypeGetter
 
         findStrLength = findStr.Length;
 
+        findStrLengthInSearch = findStrLength;
+
         // The last start position is searchStr.Length - findStr.Length. For a class string of 14
         // characters and a 12-character pattern, positions 0 to 2 are tried. If the pattern is
         // longer than the string, the loop does not run and -1 is returned.
@@ -521,10 +524,9 @@ public class RALVOVODitaElemTypeGetter
 
             {
 
-                // The offset added here is always 0, so this reads the first character of the
-                // match itself. Every class pattern in this class begins with a space, so any
-                // equal substring passes this test.
-                if (searchStr[searchLmt + findStrLengthInSearch] == '\0' || (searchStr[searchLmt + findStrLengthInSearch] == ' '))
+                // The character after the match must end the token, so " topic/link" does not
+                // match " topic/linklist ".
+                if (searchLmt + findStrLengthInSearch == searchStrLength || (searchStr[searchLmt + findStrLengthInSearch] == ' '))
 
                 {
 

@@ -33,10 +33,9 @@ public class RALVOVODocumentBuilder : global::java.lang.Object
 			// DocumentBuilderFactory.newInstance returns a factory built from the platform
 			// configuration.
 			DocumentBuilderFactory factory = DocumentBuilderFactory.newInstance();
-			DocumentBuilder builder = factory.newDocumentBuilder();
-			// Set after the builder is already created, so this builder does not pick up the
-			// setting.
+			// Set before the builder is created, so this builder validates.
 			factory.setValidating(true);
+			DocumentBuilder builder = factory.newDocumentBuilder();
 			RALVOVOResolver.SetEntityResolver(builder);
 			// Entity resolution must be installed before parse, or external entities would be
 			// fetched by the parser itself.

@@ -65,14 +65,13 @@ public class RALVOVOLogger : System.Object
                     RALVOVOLogger.userAreaDir = RALVOVOLogger.userAreaDir + "\\" + RALVOVOLogger.majorVersion;
                 }
                 fileObject = new java.io.File(RALVOVOLogger.userAreaDir);
-                // mkdir creates only the last folder; if the parent is missing the directory is
-                // not made and the next write fails silently.
+                // mkdirs also creates missing parent folders.
                 if (!fileObject.exists())
                 {
                     try
                     {
                         // This is only required for selriliaj.log file
-                        fileObject.mkdir();
+                        fileObject.mkdirs();
                     }
                     catch (System.Exception ex)
                     {

@@ -51,9 +51,15 @@ public class SelriLiaHelper : Object
 		BufferedInputStream bufferedInputStream = new BufferedInputStream(new FileInputStream(inputFile));
 		// Content type is guessed from the leading bytes, not the file name; a null result means
 		// it could not be recognised.
-		string str = URLConnection.guessContentTypeFromStream(bufferedInputStream);
-		// The stream is not closed if the guess throws.
-		bufferedInputStream.close();
+		string str;
+		try
+		{
+			str = URLConnection.guessContentTypeFromStream(bufferedInputStream);
+		}
+		finally
+		{
+			bufferedInputStream.close();
+		}
 		if (str == null)
 		{
 			return false;
@@ -195,7 +201,8 @@ public class SelriLiaHelper : Object
 			}
 			else
 			{
-				resolvedFile = new File(attributeVal);
+				// A file URI gives its path; a plain absolute path is taken as it is.
+				resolvedFile = new File(FileUriScheme(attributeVal) ? new URL(attributeVal).getPath() : attributeVal);
 			}
 
 			// The host decodes the final path, for example escaped characters in the reference.

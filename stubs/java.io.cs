@@ -88,11 +88,10 @@ namespace java.io
             }
         }
 
-        // Makes the last folder only: false where it exists or its parent does not.
-        public bool mkdir()
+        // Makes the folder with any missing parents: false where it exists.
+        public bool mkdirs()
         {
-            string parent = Path.GetDirectoryName(getAbsolutePath());
-            if (exists() || (parent != null && !Directory.Exists(parent)))
+            if (exists())
             {
                 return false;
             }

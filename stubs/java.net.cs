@@ -28,9 +28,15 @@ namespace java.net
     {
         private readonly string url;
 
-        internal URL(string url)
+        public URL(string url)
         {
             this.url = url;
+        }
+
+        // The path as the URL writes it, %-escapes kept: no query or fragment.
+        public string getPath()
+        {
+            return new System.Uri(url).AbsolutePath;
         }
 
         public string toExternalForm()

@@ -44,10 +44,12 @@ public class JobTests
         Pair title = layer.GetHrefElementText(Path.Combine(Data, "map.ditamap"), "topic1.dita#t1");
         Pair nested = layer.GetHrefElementText(Path.Combine(Data, "map.ditamap"), "topic1.dita#t1/p1");
         Pair nestedTitle = layer.GetHrefElementText(Path.Combine(Data, "map.ditamap"), "topic1.dita#t1/s1");
+        Pair byFileUri = layer.GetHrefElementText(Path.Combine(Data, "map.ditamap"), new System.Uri(Path.Combine(Data, "topic1.dita")).AbsoluteUri + "#t1");
 
         Assert.Equal(("First topic", 1), (title.getFirst(), title.getSecond()));
         Assert.Equal(("Plain text", 1), (nested.getFirst(), nested.getSecond()));
         Assert.Equal(("Section title", 1), (nestedTitle.getFirst(), nestedTitle.getSecond()));
+        Assert.Equal(("First topic", 1), (byFileUri.getFirst(), byFileUri.getSecond()));
     }
 
     [Fact]
