@@ -59,19 +59,19 @@ public class RALVOVODitaElemTypeGetter
 
     private static String LINK_ELEMNAME = "link";
 
-    private static String MAP_ELEMNAME1 = "map";
+    private static String MAP_ELEMNAME = "map";
 
-    private static String MAP_ELEMNAME2 = "bookmap";
+    private static String BOOKMAP_ELEMNAME = "bookmap";
 
-    private static String TOPIC_ELEMNAME1 = "topic";
+    private static String TOPIC_ELEMNAME = "topic";
 
-    private static String TOPIC_ELEMNAME2 = "task";
+    private static String TASK_ELEMNAME = "task";
 
-    private static String TOPIC_ELEMNAME3 = "concept";
+    private static String CONCEPT_ELEMNAME = "concept";
 
-    private static String TOPIC_ELEMNAME4 = "reference";
+    private static String REFERENCE_ELEMNAME = "reference";
 
-    private static String TOPIC_ELEMNAME5 = "glossentry";
+    private static String GLOSSENTRY_ELEMNAME = "glossentry";
 
     private static String VIDEO_POSTER_ELEMNAME = "video-poster";
 
@@ -139,7 +139,7 @@ public class RALVOVODitaElemTypeGetter
 
     {
 
-        int isConreffile = RALVOVODitaElemTypeGetter.UNKNOWN_TYPE;
+        int elemType = RALVOVODitaElemTypeGetter.UNKNOWN_TYPE;
 
        
 
@@ -147,7 +147,7 @@ public class RALVOVODitaElemTypeGetter
 
         {
 
-            isConreffile = RALVOVODitaElemTypeGetter.CONREF_ATTR_TYPE;
+            elemType = RALVOVODitaElemTypeGetter.CONREF_ATTR_TYPE;
 
 
 
@@ -159,7 +159,7 @@ public class RALVOVODitaElemTypeGetter
 
             {
 
-                isConreffile = RALVOVODitaElemTypeGetter.IMAGE_TYPE;
+                elemType = RALVOVODitaElemTypeGetter.IMAGE_TYPE;
 
             }
 
@@ -169,7 +169,7 @@ public class RALVOVODitaElemTypeGetter
 
                 {
 
-                    isConreffile = RALVOVODitaElemTypeGetter.TOPICREF_TYPE;
+                    elemType = RALVOVODitaElemTypeGetter.TOPICREF_TYPE;
 
                 }
 
@@ -179,7 +179,7 @@ public class RALVOVODitaElemTypeGetter
 
                     {
 
-                        isConreffile = RALVOVODitaElemTypeGetter.LINK_TYPE;
+                        elemType = RALVOVODitaElemTypeGetter.LINK_TYPE;
 
                     }
 
@@ -189,11 +189,11 @@ public class RALVOVODitaElemTypeGetter
 
                         {
 
-                            isConreffile = RALVOVODitaElemTypeGetter.MEDIA_SRC_TYPE;
+                            elemType = RALVOVODitaElemTypeGetter.MEDIA_SRC_TYPE;
 
                         }
 
-        return isConreffile;
+        return elemType;
 
     }
 
@@ -806,7 +806,7 @@ public class RALVOVODitaElemTypeGetter
             String tagName = rootElem.getTagName();
 
             // Without a class attribute, only map and bookmap root tags count as maps.
-            if (tagName.Equals(MAP_ELEMNAME1) || tagName.Equals(MAP_ELEMNAME2))
+            if (tagName.Equals(MAP_ELEMNAME) || tagName.Equals(BOOKMAP_ELEMNAME))
 
             {
 
@@ -853,9 +853,9 @@ public class RALVOVODitaElemTypeGetter
             String tagName = rootElem.getTagName();
 
             // Without a class attribute, only these five topic tag names count as topics.
-            if (tagName.Equals(TOPIC_ELEMNAME1) || tagName.Equals(TOPIC_ELEMNAME2)
+            if (tagName.Equals(TOPIC_ELEMNAME) || tagName.Equals(TASK_ELEMNAME)
 
-                || tagName.Equals(TOPIC_ELEMNAME3) || tagName.Equals(TOPIC_ELEMNAME4) || tagName.Equals(TOPIC_ELEMNAME5))
+                || tagName.Equals(CONCEPT_ELEMNAME) || tagName.Equals(REFERENCE_ELEMNAME) || tagName.Equals(GLOSSENTRY_ELEMNAME))
 
             {
 

@@ -23,8 +23,8 @@ public class RALVOVOElementInfoGetter
         {
             RALVOVOLogger.SetLogFilePath(logFilepath);
             File inputFile = new File(xmlFilepath);
-            Map componentInfoList = CreateElemInfoList(inputFile);
-            return componentInfoList;
+            Map elementsInfoMap = CreateElemInfoList(inputFile);
+            return elementsInfoMap;
         }
 
         
@@ -72,11 +72,11 @@ public class RALVOVOElementInfoGetter
             //Gets all elements from the xml file and stores name,text,attributes of element in the list
             for (int i = 0; i < nodeList.getLength(); i++)
             {
-                org.w3c.dom.Node Node = nodeList.item(i);//gets node
-                if (Node.getNodeType() == org.w3c.dom.Node.__Fields.ELEMENT_NODE)//checks for a node of element type
+                org.w3c.dom.Node node = nodeList.item(i);//gets node
+                if (node.getNodeType() == org.w3c.dom.Node.__Fields.ELEMENT_NODE)//checks for a node of element type
                 {
-                    org.w3c.dom.Element element = (org.w3c.dom.Element)Node;//typecasting node to element as required by setElementInfo method
-                    ElementInfo elemInfoObject = ElementInfo.SetElementInfo(Node.getNodeName(), element.getTextContent(), element.getAttribute("id"));
+                    org.w3c.dom.Element element = (org.w3c.dom.Element)node;//typecasting node to element as required by setElementInfo method
+                    ElementInfo elemInfoObject = ElementInfo.SetElementInfo(node.getNodeName(), element.getTextContent(), element.getAttribute("id"));
                     componentInformationList.add(elemInfoObject);
                 }
             }
@@ -89,8 +89,8 @@ public class RALVOVOElementInfoGetter
             try
             {
                 RALVOVOElementInfoGetter elemInfoObject = getInstance();
-                Map resultList = elemInfoObject.getElementInfoList(xmlFilepath,logFilepath);
-                return resultList;
+                Map resultMap = elemInfoObject.getElementInfoList(xmlFilepath,logFilepath);
+                return resultMap;
             }
             catch (Exception exc)
             {

@@ -133,9 +133,9 @@ public class RALVOVOJavaLayer : System.Object
     {
         try
         {
-            RALVOVOElementInfoGetter ralvoVoElementInfoGetter = RALVOVOElementInfoGetter.getInstance();
+            RALVOVOElementInfoGetter ralvovoElementInfoGetter = RALVOVOElementInfoGetter.getInstance();
             // Elemsid is not passed on. On failure this returns null, unlike GetXmlDependencyList.
-            return ralvoVoElementInfoGetter.GetXmlFileElementsInfoList(xmlFilepath, logFilepath);
+            return ralvovoElementInfoGetter.GetXmlFileElementsInfoList(xmlFilepath, logFilepath);
         }
         catch (System.Exception ex)
         {
@@ -149,19 +149,19 @@ public class RALVOVOJavaLayer : System.Object
     /// </summary>
     public virtual Pair GetHrefElementText(string xmlFilepath, string href)
     {
-        Pair jiraFixedPair = new Pair(null, 0);
+        Pair returnPair = new Pair(null, 0);
 
         try
         {
             SelriLia selriLia = SelriLia.getInstance();
-            jiraFixedPair = selriLia.GetElementText(xmlFilepath, href);
+            returnPair = selriLia.GetElementText(xmlFilepath, href);
         }
         catch (System.Exception ex)
         {
             RALVOVOLogger.WriteStackToLog(ex);
         }
 
-        return jiraFixedPair;
+        return returnPair;
 
     }
 }

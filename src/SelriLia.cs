@@ -138,8 +138,8 @@ public class SelriLia
     {
         RALVOVOLogger.SetLogFilePath(logFilepath);
         File inputFile = new File(xmlFilepath);
-        List dependentQueue = CreateDependencyList(inputFile, depModeFlag);
-        return dependentQueue;
+        List dependencyList = CreateDependencyList(inputFile, depModeFlag);
+        return dependencyList;
     }
 
     //method for element identification
@@ -192,10 +192,10 @@ public class SelriLia
             else
             {
                 string foundElementId = fragmentIdentifier.Substring(1);
-                org.w3c.dom.NodeList ourResultNodesList = XPathQueryUtil.GetNodesListfromXpathQuery(doc, "//*[@id='"+foundElementId+"'][contains(@class, ' topic/topic')][1] /*[contains(@class, 'topic/title')]");
-                for (int i = 0; i < ourResultNodesList.getLength(); i++)
+                org.w3c.dom.NodeList titleNodesList = XPathQueryUtil.GetNodesListfromXpathQuery(doc, "//*[@id='"+foundElementId+"'][contains(@class, ' topic/topic')][1] /*[contains(@class, 'topic/title')]");
+                for (int i = 0; i < titleNodesList.getLength(); i++)
                 {
-                    org.w3c.dom.Node foundElementNode = ourResultNodesList.item(i);
+                    org.w3c.dom.Node foundElementNode = titleNodesList.item(i);
                     org.w3c.dom.Element foundElement = (org.w3c.dom.Element)foundElementNode;
                     // Handling the case where attribute is possibly 'topic/title task/title' or something of that sort.
                     if (Regex.IsMatch(foundElement.getAttribute("class").Trim(), "^(.*)/title$"))

@@ -51,22 +51,22 @@ public class SelriLiaHelper : Object
 		BufferedInputStream bufferedInputStream = new BufferedInputStream(new FileInputStream(inputFile));
 		// Content type is guessed from the leading bytes, not the file name; a null result means
 		// it could not be recognised.
-		string str;
+		string contentType;
 		try
 		{
-			str = URLConnection.guessContentTypeFromStream(bufferedInputStream);
+			contentType = URLConnection.guessContentTypeFromStream(bufferedInputStream);
 		}
 		finally
 		{
 			bufferedInputStream.close();
 		}
-		if (str == null)
+		if (contentType == null)
 		{
 			return false;
 		}
 		else
 		{
-			return global::java.lang.String.instancehelper_equals(str, "application/xml");
+			return global::java.lang.String.instancehelper_equals(contentType, "application/xml");
 		}
 	}
 
@@ -84,13 +84,13 @@ public class SelriLiaHelper : Object
 	[global::IKVM.Attributes.Throws("java.io.IOException")]
 	public static bool FileTypeIsSvg(File inputFile)
 	{
-		string _str = inputFile.getCanonicalPath();
-		if (_str != null)
+		string canonicalPath = inputFile.getCanonicalPath();
+		if (canonicalPath != null)
 		{
 			// Compared by canonical path in lower case, so ".SVG" matches and symlinks are judged
 			// by their target.
-			string String = global::java.lang.String.instancehelper_toLowerCase(_str);
-			return global::java.lang.String.instancehelper_endsWith(String, ".svg");
+			string lowerPath = global::java.lang.String.instancehelper_toLowerCase(canonicalPath);
+			return global::java.lang.String.instancehelper_endsWith(lowerPath, ".svg");
 		}
 		else
 		{
@@ -326,10 +326,9 @@ public class SelriLiaHelper : Object
 	})]
 	public static bool isWebUrl(string location)
 	{
-		string String = global::java.lang.String.instancehelper_trim(location);
-		string String1 = global::java.lang.String.instancehelper_toLowerCase(String);
-		if (!global::java.lang.String.instancehelper_startsWith(String1, "http://") &&
-		    !global::java.lang.String.instancehelper_startsWith(String1, "https://"))
+		string lowerLocation = global::java.lang.String.instancehelper_toLowerCase(global::java.lang.String.instancehelper_trim(location));
+		if (!global::java.lang.String.instancehelper_startsWith(lowerLocation, "http://") &&
+		    !global::java.lang.String.instancehelper_startsWith(lowerLocation, "https://"))
 		{
 			return false;
 		}
@@ -349,10 +348,9 @@ public class SelriLiaHelper : Object
 	})]
 	public static bool FileUriScheme(string attrNode)
 	{
-		string String = global::java.lang.String.instancehelper_trim(attrNode);
-		string String1 = global::java.lang.String.instancehelper_toLowerCase(String);
+		string lowerAttrNode = global::java.lang.String.instancehelper_toLowerCase(global::java.lang.String.instancehelper_trim(attrNode));
 
-		return global::java.lang.String.instancehelper_startsWith(String1, "file:///");
+		return global::java.lang.String.instancehelper_startsWith(lowerAttrNode, "file:///");
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
