@@ -1,8 +1,6 @@
 using System;
 
 
-using System.Text;
-
 using System.IO;
 
 using System.Xml.Serialization;
@@ -499,15 +497,9 @@ public class RALVOVODitaElemTypeGetter
 
         int findStrLength = 0;
 
-        int findStrLengthInSearch = 0;
-
-        StringBuilder sb = new StringBuilder();
-
         searchStrLength = searchStr.Length;
 
         findStrLength = findStr.Length;
-
-        findStrLengthInSearch = findStrLength;
 
         // The last start position is searchStr.Length - findStr.Length. For a class string of 14
         // characters and a 12-character pattern, positions 0 to 2 are tried. If the pattern is
@@ -516,17 +508,13 @@ public class RALVOVODitaElemTypeGetter
 
         {
 
-            sb.Length = 0;
-
-            sb.Append(searchStr.Substring(searchLmt, findStrLength));
-
-            if (sb.ToString().Equals(findStr))
+            if (searchStr.Substring(searchLmt, findStrLength).Equals(findStr))
 
             {
 
                 // The character after the match must end the token, so " topic/link" does not
                 // match " topic/linklist ".
-                if (searchLmt + findStrLengthInSearch == searchStrLength || (searchStr[searchLmt + findStrLengthInSearch] == ' '))
+                if (searchLmt + findStrLength == searchStrLength || (searchStr[searchLmt + findStrLength] == ' '))
 
                 {
 

@@ -42,13 +42,11 @@ public class RALVOVODocumentBuilder : global::java.lang.Object
 			Document doc = builder.parse(inputFile);
 			// Merges adjacent text nodes so later XPath text matches see a single node.
 			doc.getDocumentElement().normalize();
-			global::org.w3c.dom.Document document = doc;
-			return document;
+			return doc;
 		}
-		catch (Exception ex)
+		catch (Exception e)
 		{
 			// Any parse or I/O failure is logged and reported as a null document.
-			Exception e = ex;
 			RALVOVOLogger.WriteStackToLog(e);
 		}
 

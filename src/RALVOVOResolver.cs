@@ -94,9 +94,8 @@ internal class RALVOVOResolver : global::java.lang.Object, global::org.xml.sax.e
 				// InputSource takes a system id, not a path.
 				return new global::org.xml.sax.InputSource(new global::java.io.File(text).toURI().toURL().toExternalForm());
 			}
-			catch (global::java.net.MalformedURLException ex)
+			catch (global::java.net.MalformedURLException e)
 			{
-				global::java.net.MalformedURLException e = ex;
 				RALVOVOLogger.WriteStackToLog(e);
 			}
 		}
@@ -137,9 +136,8 @@ internal class RALVOVOResolver : global::java.lang.Object, global::org.xml.sax.e
 			{
 				return new global::org.xml.sax.InputSource(new global::java.io.File(text).toURI().toURL().toExternalForm());
 			}
-			catch (global::java.net.MalformedURLException ex)
+			catch (global::java.net.MalformedURLException e)
 			{
-				global::java.net.MalformedURLException e = ex;
 				RALVOVOLogger.WriteStackToLog(e);
 			}
 		}

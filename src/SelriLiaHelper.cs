@@ -189,8 +189,7 @@ public class SelriLiaHelper : Object
 		{
 			// getParent is null for a bare file name, and the File constructor then throws; the
 			// catch logs it and returns null.
-			string str = inputFile.getParent();
-			File parentDir = new File(str);
+			File parentDir = new File(inputFile.getParent());
 			File resolvedFile = null;
 			if (!isAbsoluteFilePath(attributeVal))
 			{
@@ -206,12 +205,10 @@ public class SelriLiaHelper : Object
 			}
 
 			// The host decodes the final path, for example escaped characters in the reference.
-			File filePath = new File(FilePathDecode(resolvedFile.getAbsolutePath()));
-			return filePath;
+			return new File(FilePathDecode(resolvedFile.getAbsolutePath()));
 		}
-		catch (Exception ex)
+		catch (Exception e)
 		{
-			Exception e = ex;
 			RALVOVOLogger.WriteStackToLog(e);
 		}
 
@@ -273,12 +270,10 @@ public class SelriLiaHelper : Object
 			Element element = (Element) node;
 			int ditaElemType = RALVOVODitaElemTypeGetter.GetDitaElementType(attribute, element);
 			int fileType = RALVOVODitaElemTypeGetter.GetFileType(attrValue, element);
-			RALVOVODependencyNode ralvovoDependencyNode = new RALVOVODependencyNode(canonicalPath, ditaElemType, fileType);
-			return ralvovoDependencyNode;
+			return new RALVOVODependencyNode(canonicalPath, ditaElemType, fileType);
 		}
-		catch (IOException ex)
+		catch (IOException e)
 		{
-			IOException e = ex;
 			RALVOVOLogger.WriteStackToLog(e);
 		}
 
@@ -296,8 +291,7 @@ public class SelriLiaHelper : Object
 	private static bool isAbsoluteFilePath(string attributeVal)
 	{
 		File file = new File(attributeVal);
-		bool flag = file.isAbsolute();
-		if (flag || isWebUrl(attributeVal) || FileUriScheme(attributeVal))
+		if (file.isAbsolute() || isWebUrl(attributeVal) || FileUriScheme(attributeVal))
 			return true;
 		else
 			return false;

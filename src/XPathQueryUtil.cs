@@ -26,14 +26,12 @@ public class XPathQueryUtil : Object
 		{
 			// A new XPath object per call, since XPath objects are not thread-safe.
 			XPath xpath = XPathFactory.newInstance().newXPath();
-			NodeList nodes = (NodeList) xpath.compile(XPathString).evaluate(doc, XPathConstants.NODESET);
-			return nodes;
+			return (NodeList) xpath.compile(XPathString).evaluate(doc, XPathConstants.NODESET);
 		}
-		catch (Exception ex)
+		catch (Exception e)
 		{
 			// Invalid expressions and evaluation errors both end up as a null result, not an empty
 			// list.
-			Exception e = ex;
 			RALVOVOLogger.WriteStackToLog(e);
 		}
 
