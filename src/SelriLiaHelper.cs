@@ -138,21 +138,21 @@ public class SelriLiaHelper : Object
 	})]
 	public static bool ExcludeDependency(int depModeflag, int elemtype)
 	{
-		// Element type 2 is excluded by the graphics bit, 4 by the xref bit and 1 by the conref
-		// bit. EXCLUDE_NONE is checked last so it wins, and the text inset and OLE bits have no
-		// effect here. Example: flags 1|16 with type 2 give false.
+		// An image is excluded by the graphics bit, a link by the xref bit and a conref by the
+		// conref bit. EXCLUDE_NONE is checked last so it wins, and the text inset and OLE bits have
+		// no effect here. Example: flags 1|16 with an image give false.
 		int flag = 0;
-		if (((depModeflag & EXCLUDE_GRAPHICS_DEPENDENCIES) != 0) && (elemtype == 2))
+		if (((depModeflag & EXCLUDE_GRAPHICS_DEPENDENCIES) != 0) && (elemtype == RALVOVODitaElemTypeGetter.IMAGE_TYPE))
 		{
 			flag = 1;
 		}
 
-		if (((depModeflag & EXCLUDE_XREF_DEPENDENCIES) != 0) && (elemtype == 4))
+		if (((depModeflag & EXCLUDE_XREF_DEPENDENCIES) != 0) && (elemtype == RALVOVODitaElemTypeGetter.LINK_TYPE))
 		{
 			flag = 1;
 		}
 
-		if (((depModeflag & EXCLUDE_CONREF_DEPENDENCIES) != 0) && (elemtype == 1))
+		if (((depModeflag & EXCLUDE_CONREF_DEPENDENCIES) != 0) && (elemtype == RALVOVODitaElemTypeGetter.CONREF_ATTR_TYPE))
 		{
 			flag = 1;
 		}
