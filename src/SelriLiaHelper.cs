@@ -112,10 +112,10 @@ public class SelriLiaHelper : Object
 	{
 		// Keeps the segment just before the last '#'. Example: "a.dita#topic#el" gives "topic" and
 		// "a.dita#t1" gives "a.dita"; with no '#' the value is returned unchanged.
-		string[] strs = global::java.lang.String.instancehelper_split(nodeValue, "#");
-		if ((strs.Length) > 1)
+		string[] segments = global::java.lang.String.instancehelper_split(nodeValue, "#");
+		if (segments.Length > 1)
 		{
-			return strs[(strs.Length) - 2];
+			return segments[segments.Length - 2];
 		}
 
 		return nodeValue;
